@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class BossShoot : MonoBehaviour
+{
+    public GameObject rocketPrefab;
+    public GameObject bulletPrefab;
+    public float bulletForce;
+    int waitingRocket = 3;
+    int waitingBullet = 1;
+    Transform player;
+    public Transform[] spawnPointRocket;
+    public Transform[] spawnPointBullet;
+
+    float timeForRocket;
+    float timeForBullet;
+
+    // Update is called once per frame
+    void Update()
+    {
+        //obtinem player-ul
+        player = GameObject.FindGameObjectWithTag("Player").transform;
+        timeForRocket += Time.deltaTime; //adunam timpul
+        timeForBullet += Time.deltaTime; //adunam timpul
+
+        //pentru ca boss-ul sa se roteasca spre player
+        Vector2 lookDir = transform.position - player.position;
+        float angle = Mathf.Atan2(lookDir.y, lookDir.x) * Mathf.Rad2Deg - 270f; //determinam unghiul dintre boss si player
+        Quaternion rotation = Quaternion.Euler(0, 0, angle); // obtinem un vector cu unghiul respectiv
+        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 5f); //roatitia lina catre player
+
+        //S-a trecut destulul timp
+        if (timeForRocket > waitingRocket)
+        {
+            ShootRocket(); //boss-ul trage o racheta
+            timeForRocket = 0; //resetam timpul
+        }
+
+        //s-a trecut destulul timp
+        if (timeForBullet > waitingBullet)
+        {
+            ShootBullet(); //boss-ul trage un glont
+            timeForBullet = 0; //resetam timpul
+        }
+
+    }
+
+    //Metoda pentru trageri de rachete
+    void ShootRocket()
+    {
+        for (int i = 0; i < spawnPointRocket.Length; i++)
+        {
+            GameObject rocket = Instantiate(rocketPrefab, spawnPointRocket[i].position, spawnPointRocket[i].rotation);
+            Destroy(rocket, 10f);
+        }
+
+    }
+
+    //Metoda pentru trageri de glonate
+    void ShootBullet()
+    {
+        for (int i = 0; i < spawnPointBullet.Length; i++)
+        {
+            GameObject bullet = Instantiate(bulletPrefab, spawnPointBullet[i].position, spawnPointBullet[i].rotation);
+            bullet.GetComponent<Rigidbody2D>().AddForce(spawnPointBullet[i].up * bulletForce, ForceMode2D.Impulse);
+            Destroy(bullet, 3.5f);
+        }
+
+
+    }
+}
