@@ -159,18 +159,18 @@ public class GameTests
     }
 
     [Fact]
-    public void EachHealthBandTakesItsOwnHeart()
+    public void AHeavyHitTakesTheHeartsOfEveryBandItSkips()
     {
         Engine.Load("Level_1");
         PlayerHealth player = FindObjectOfType<PlayerHealth>();
         player.TakeDamage(50);
         Wait(1);
         Assert.True(player.hearts[2] == null);
-        Assert.Equal(4, Count("Heart"));
+        Assert.Equal(2, Count("Heart"));
         player.TakeDamage(30);
         Wait(1);
         Assert.True(player.hearts[3] == null);
-        Assert.Equal(3, Count("Heart"));
+        Assert.Equal(1, Count("Heart"));
     }
 
     [Fact]

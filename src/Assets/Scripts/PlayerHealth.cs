@@ -12,18 +12,19 @@ public class PlayerHealth : MonoBehaviour
     {
         health -= damage;
 
-        if(health < 100 && health >= 80)
+        if(health < 100)
         {
             Destroy(hearts[0]);
-        }else if(health < 80 && health >= 60)
+        }
+        if(health < 80)
         {
             Destroy(hearts[1]);
         }
-        else if (health < 60 && health >= 40)
+        if (health < 60)
         {
             Destroy(hearts[2]);
         }
-        else if (health < 40 && health >= 20)
+        if (health < 40)
         {
             Destroy(hearts[3]);
         }
