@@ -5,7 +5,7 @@ public class TestMove : MonoBehaviour
     public Transform[] points; //array pentru punctele de patrule
     private float speed = 5f;
     private Rigidbody2D rb; //obtinem componenta rigidbody
-    int distance;
+    int destPoint;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,33 +20,33 @@ public class TestMove : MonoBehaviour
 
     void MoveToPoint()
     {
-        if (distance == 0)
+        if (destPoint == 0)
         {
-            transform.position = Vector3.MoveTowards(transform.position, points[distance].position, speed * Time.deltaTime);
-            rb.rotation = CalculateAngle(points[distance]);
-            if (Vector2.Distance(transform.position, points[distance].position) < 1)
-                distance = 1;
+            transform.position = Vector3.MoveTowards(transform.position, points[destPoint].position, speed * Time.deltaTime);
+            rb.rotation = CalculateAngle(points[destPoint]);
+            if (Vector2.Distance(transform.position, points[destPoint].position) < 1)
+                destPoint = 1;
         }
-        else if (distance == 1)
+        else if (destPoint == 1)
         {
-            transform.position = Vector3.MoveTowards(transform.position, points[distance].position, speed * Time.deltaTime);
-            rb.rotation = CalculateAngle(points[distance]);
-            if (Vector2.Distance(transform.position, points[distance].position) < 1)
-                distance = 2;
+            transform.position = Vector3.MoveTowards(transform.position, points[destPoint].position, speed * Time.deltaTime);
+            rb.rotation = CalculateAngle(points[destPoint]);
+            if (Vector2.Distance(transform.position, points[destPoint].position) < 1)
+                destPoint = 2;
         }
-        else if (distance == 2)
+        else if (destPoint == 2)
         {
-            transform.position = Vector3.MoveTowards(transform.position, points[distance].position, speed * Time.deltaTime);
-            rb.rotation = CalculateAngle(points[distance]);
-            if (Vector2.Distance(transform.position, points[distance].position) < 1)
-                distance = 3;
+            transform.position = Vector3.MoveTowards(transform.position, points[destPoint].position, speed * Time.deltaTime);
+            rb.rotation = CalculateAngle(points[destPoint]);
+            if (Vector2.Distance(transform.position, points[destPoint].position) < 1)
+                destPoint = 3;
         }
-        else if (distance == 3)
+        else if (destPoint == 3)
         {
-            transform.position = Vector3.MoveTowards(transform.position, points[distance].position, speed * Time.deltaTime);
-            rb.rotation = CalculateAngle(points[distance]);
-            if (Vector2.Distance(transform.position, points[distance].position) < 1)
-                distance = 0;
+            transform.position = Vector3.MoveTowards(transform.position, points[destPoint].position, speed * Time.deltaTime);
+            rb.rotation = CalculateAngle(points[destPoint]);
+            if (Vector2.Distance(transform.position, points[destPoint].position) < 1)
+                destPoint = 0;
         }
     }
 
