@@ -22,8 +22,8 @@ public class Rocket : MonoBehaviour
         Rigidbody2D rb = GetComponent<Rigidbody2D>();
 
         //Rotatia catre player
-        Vector2 rotation = transform.position - player.transform.position;
-        float angle = Mathf.Atan2(rotation.y, rotation.x) * Mathf.Rad2Deg - 270f;
+        Vector2 lookDir = transform.position - player.transform.position;
+        float angle = Mathf.Atan2(lookDir.y, lookDir.x) * Mathf.Rad2Deg - 270f;
         rb.rotation = angle;
 
         //miscarea catre player cu 4.5f
