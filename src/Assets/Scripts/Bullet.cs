@@ -21,7 +21,7 @@ public class Bullet : MonoBehaviour
         {
             player.TakeDamage(damage);
         }
-        GameObject hit = Instantiate(effect, transform.position, Quaternion.identity);
+        Instantiate(effect, transform.position, Quaternion.identity);
         Destroy(gameObject);
     }
 }

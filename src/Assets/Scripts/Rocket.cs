@@ -41,7 +41,7 @@ public class Rocket : MonoBehaviour
         if (player != null)
         {
             player.TakeDamage(damage); //aici aplicam damage
-            GameObject hit = Instantiate(effect, transform.position, Quaternion.identity);
+            Instantiate(effect, transform.position, Quaternion.identity);
             Destroy(gameObject);
         }
 
