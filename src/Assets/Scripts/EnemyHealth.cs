@@ -23,7 +23,7 @@ public class EnemyHealth : MonoBehaviour
     void Die()
     {
         GameObject effect = Instantiate(deathEffect, transform.position, Quaternion.identity);
-        dead.GetComponent<Scoreboard>().kills++;
+        dead.kills++;
         Destroy(effect, 1.0f);
         Destroy(gameObject); //Distrugem obiectul
     }

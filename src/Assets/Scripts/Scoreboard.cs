@@ -21,7 +21,7 @@ public class Scoreboard : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        scoreboard.text = (0).ToString() + "/" + enemies.ToString();
+        scoreboard.text = "0/" + enemies.ToString();
     }
 
     // Update is called once per frame
